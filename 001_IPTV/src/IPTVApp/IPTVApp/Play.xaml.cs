@@ -1,0 +1,114 @@
+using IPTV.Models;
+using MarcTron.Plugin;
+using System;
+using System.Threading;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+
+namespace IPTV
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Play : ContentPage
+    {
+        Models.Video _objVideo;
+        double width = 0;
+        double height = 0;
+        public Play(Models.Video objVideo)
+        {
+            try
+            {
+                InitializeComponent();
+                page.Title = objVideo.Title;
+                _objVideo = objVideo;
+
+                Thread thrSendAds = new Thread(new ThreadStart(showAds));
+                thrSendAds.Start();
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+
+        private void showAds()
+        {
+            var int1 = 600000;
+            System.Threading.Thread.Sleep(int1);
+            while (true)
+            {
+                try
+                {
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        CrossMTAdmob.Current.LoadInterstitial("ca-app-pub-0000000000000000/0000000000");
+                        CrossMTAdmob.Current.ShowInterstitial();
+                    });
+                }
+                catch
+                {
+                    break;
+                }
+                System.Threading.Thread.Sleep(int1);
+            }
+        }
+
+        private void OnAppearing(object sender, EventArgs e)
+        {
+            try
+            {
+                base.OnAppearing();
+                ((VLCPlayer)BindingContext).OnAppearing(_objVideo.URL);
+                ((VLCPlayer)BindingContext).EncounteredError += Play_EncounteredError;
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+
+        protected override void OnSizeAllocated(double width, double height)
+        {
+            try
+            {
+                base.OnSizeAllocated(width, height);
+
+                if (this.width != width || this.height != height)
+                {
+                    this.width = width;
+                    this.height = height;
+
+                    NavigationPage.SetHasNavigationBar(this, height > width);
+                }
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+
+        private void Play_EncounteredError(object sender, EventArgs e)
+        {
+            try
+            {
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    VideoPlayer.IsVisible = false;
+                    lblError.IsVisible = true;
+                });
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+
+        private void page_Disappearing(object sender, EventArgs e)
+        {
+            try
+            {
+                base.OnDisappearing();
+                ((VLCPlayer)BindingContext).Dispose();
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+    }
+}
