@@ -36,7 +36,7 @@ namespace IPTV
         {
             string strListPage;
 
-            strListPage = _httpClient.GetStringAsync(strGitHubIPTVListURL).Result.Trim(new char[] { '\r', '\n' });
+            strListPage = _httpClient.GetStringAsync(Environment.GetEnvironmentVariable("IPTV_LIST_URL") ?? strGitHubIPTVListURL).Result.Trim(new char[] { '\r', '\n' });
             for (int i = 0;m3u8URLDefault[i] != ""; i++)
             {
                 m3u8URLGotten[i] = getStreamURLFromListPage(strListPage, strStationID[i]);
