@@ -4,7 +4,6 @@ using IPTV.Services;
 using IPTV.Models;
 using Xamarin.Forms;
 using System.Threading.Tasks;
-using IPTV.ViewModels;
 using MarcTron.Plugin;
 
 namespace IPTV

@@ -9,7 +9,7 @@ namespace IPTV.Services
 {
     public class Service
     {
-        private const string URL = "https://media-catalog.example/AjaxCall.aspx/";
+        private readonly string URL = Environment.GetEnvironmentVariable("IPTV_CATALOG_URL") ?? "https://media-catalog.example/AjaxCall.aspx/";
 
         public async Task<List<Video>> GetGroupList()
         {
