@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using IPTV.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform;
@@ -130,7 +131,7 @@ namespace IPTV.Tests
         }
 
         [Fact]
-        public void ServiceGivesAnEmptyListWhenTheCatalogFailsOrDoesNotAnswer()
+        public async Task ServiceGivesAnEmptyListWhenTheCatalogFailsOrDoesNotAnswer()
         {
             var closed = new TcpListener(IPAddress.Loopback, 0);
             closed.Start();
@@ -142,9 +143,9 @@ namespace IPTV.Tests
                 {
                     Environment.SetEnvironmentVariable("IPTV_CATALOG_URL", url);
                     var service = new Service();
-                    Assert.Empty(service.GetGroupList().Result);
-                    Assert.Empty(service.SubGroups("1").Result);
-                    Assert.Empty(service.GetVideoList("1").Result);
+                    Assert.Empty(await service.GetGroupList());
+                    Assert.Empty(await service.SubGroups("1"));
+                    Assert.Empty(await service.GetVideoList("1"));
                 }
             }
             finally
