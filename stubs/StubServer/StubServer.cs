@@ -50,35 +50,18 @@ public static class StubServer
         string name = Path.GetFileName(path);
         try
         {
+            string catalogList;
             if (path.EndsWith(".m3u") && File.Exists(Path.Combine(dataFolder, name)))
             {
-                Reply(context, "text/html", ListPage(File.ReadAllLines(Path.Combine(dataFolder, name))));
+                Reply(context, "text/html; charset=utf-8", Encoding.UTF8.GetBytes(ListPage(File.ReadAllLines(Path.Combine(dataFolder, name)))));
             }
-            else if (path.StartsWith("/AjaxCall.aspx/"))
+            else if (path.StartsWith("/AjaxCall.aspx/") && (catalogList = CatalogList(request, name)) != null)
             {
-                var catalog = JObject.Parse(File.ReadAllText(Path.Combine(dataFolder, "catalog.json")));
-                var list = (JArray)catalog[name];
-                if (list == null)
-                {
-                    context.Response.StatusCode = 404;
-                    context.Response.Close();
-                    return;
-                }
-                string pid = request.QueryString["pid"];
-                var result = new JArray(list.Where(item => pid == null || (string)item["Pid"] == pid));
-                foreach (var item in result.Where(item => ((string)item["URL"] ?? "").StartsWith("/")))
-                {
-                    item["URL"] = new Uri(request.Url, (string)item["URL"]).AbsoluteUri;
-                }
-                Reply(context, "application/json", result.ToString(Formatting.None));
+                Reply(context, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(catalogList));
             }
             else if (path.StartsWith("/media/") && File.Exists(Path.Combine(dataFolder, "media", name)))
             {
-                byte[] data = File.ReadAllBytes(Path.Combine(dataFolder, "media", name));
-                context.Response.ContentType = "video/mp4";
-                context.Response.ContentLength64 = data.Length;
-                context.Response.OutputStream.Write(data, 0, data.Length);
-                context.Response.Close();
+                Reply(context, "video/mp4", File.ReadAllBytes(Path.Combine(dataFolder, "media", name)));
             }
             else
             {
@@ -93,6 +76,23 @@ public static class StubServer
         }
     }
 
+    // The catalog's list of that name, filtered by the request's pid; null where the catalog has no such list
+    private static string CatalogList(HttpListenerRequest request, string name)
+    {
+        var list = (JArray)JObject.Parse(File.ReadAllText(Path.Combine(dataFolder, "catalog.json")))[name];
+        if (list == null)
+        {
+            return null;
+        }
+        string pid = request.QueryString["pid"];
+        var result = new JArray(list.Where(item => pid == null || (string)item["Pid"] == pid));
+        foreach (var item in result.Where(item => ((string)item["URL"] ?? "").StartsWith("/")))
+        {
+            item["URL"] = new Uri(request.Url, (string)item["URL"]).AbsoluteUri;
+        }
+        return result.ToString(Formatting.None);
+    }
+
     private static string ListPage(string[] lines)
     {
         string rawLines = string.Join(",", lines.Select(line => JsonConvert.ToString(line + "\r")));
@@ -100,10 +100,9 @@ public static class StubServer
             + "{\"payload\":{\"blob\":{\"rawLines\":[" + rawLines + "],\"stylingDirectives\":null}}}</script>\n</body>\n</html>\n";
     }
 
-    private static void Reply(HttpListenerContext context, string contentType, string text)
+    private static void Reply(HttpListenerContext context, string contentType, byte[] data)
     {
-        byte[] data = Encoding.UTF8.GetBytes(text);
-        context.Response.ContentType = contentType + "; charset=utf-8";
+        context.Response.ContentType = contentType;
         context.Response.ContentLength64 = data.Length;
         context.Response.OutputStream.Write(data, 0, data.Length);
         context.Response.Close();

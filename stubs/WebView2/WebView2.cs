@@ -55,10 +55,7 @@ namespace Microsoft.Web.WebView2.WinForms
             get { return source; }
             set
             {
-                if (CoreWebView2 == null)
-                {
-                    CoreWebView2 = new CoreWebView2();
-                }
+                EnsureCoreWebView2Async();
                 source = value;
                 CoreWebView2.Source = value.AbsoluteUri;
                 string folder;

@@ -66,13 +66,14 @@ namespace Xamarin.Forms.Platform
         {
             int row;
             ListView list = Views(CurrentPage).OfType<ListView>().FirstOrDefault();
+            IList<object> rows = list?.Items ?? new object[0];
             if (typed == "")
             {
                 (application.MainPage as NavigationPage)?.PopAsync();
             }
-            else if (list != null && int.TryParse(typed, out row) && row >= 1 && row <= list.Items.Count)
+            else if (int.TryParse(typed, out row) && row >= 1 && row <= rows.Count)
             {
-                list.Tap(list.Items[row - 1]);
+                list.Tap(rows[row - 1]);
             }
             else
             {
