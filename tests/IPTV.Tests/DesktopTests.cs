@@ -55,6 +55,26 @@ namespace IPTV.Tests
         }
 
         [Fact]
+        public void AListPageWithoutTheStationsOrNoPageLeavesTheDefaultStreams()
+        {
+            try
+            {
+                foreach (string page in new[] { "nhk.m3u", "missing.m3u" })
+                {
+                    Environment.SetEnvironmentVariable("IPTV_LIST_URL", StubServerFixture.Prefix + page);
+                    using (var other = new Form1())
+                    {
+                        Assert.Equal("https://iptv-mirror.example/Nippon_TV/index.m3u8", other.getTargetURL());
+                    }
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("IPTV_LIST_URL", StubServerFixture.Prefix + "jp.m3u");
+            }
+        }
+
+        [Fact]
         public void PlayToggleStartsAndStopsThePlayer()
         {
             Channels.SelectedIndex = 2;

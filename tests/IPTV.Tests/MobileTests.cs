@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using IPTV.Services;
@@ -100,11 +101,12 @@ namespace IPTV.Tests
         }
 
         [Fact]
-        public void TappingAVideoPlaysItAndLeavingDisposesThePlayer()
+        public void TappingAVideoPlaysItAndLeavingDisposesThePlayerAndEndsTheAds()
         {
             Tap("1", "1", "1");
             WaitFor(() => Current is Play);
             var player = (VLCPlayer)Current.BindingContext;
+            var ads = (Thread)typeof(Play).GetField("thrSendAds", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Current);
             WaitFor(() => player.MediaPlayer.IsPlaying);
             Assert.EndsWith("/media/sample.mp4", player.MediaPlayer.Media.Mrl);
             WaitForPage("== City Report ==");
@@ -112,6 +114,7 @@ namespace IPTV.Tests
             typed.Add("");
             WaitFor(() => Current is ListVideo);
             WaitFor(() => player.MediaPlayer.NativeReference == IntPtr.Zero);
+            Assert.True(ads.Join(5000));
 
             Tap("2");
             WaitForPage("== Off Air ==\nPlease Try Again");

@@ -12,6 +12,8 @@ namespace IPTV
     public partial class Play : ContentPage
     {
         Models.Video _objVideo;
+        Thread thrSendAds;
+        CancellationTokenSource ctsAds = new CancellationTokenSource();
         double width = 0;
         double height = 0;
         public Play(Models.Video objVideo)
@@ -22,7 +24,7 @@ namespace IPTV
                 page.Title = objVideo.Title;
                 _objVideo = objVideo;
 
-                Thread thrSendAds = new Thread(new ThreadStart(showAds));
+                thrSendAds = new Thread(new ThreadStart(showAds));
                 thrSendAds.Start();
             }
             catch (Exception ex)
@@ -33,8 +35,9 @@ namespace IPTV
         private void showAds()
         {
             var int1 = 600000;
-            System.Threading.Thread.Sleep(int1);
-            while (true)
+            var ctAds = ctsAds.Token;
+            ctAds.WaitHandle.WaitOne(int1);
+            while (!ctAds.IsCancellationRequested)
             {
                 try
                 {
@@ -48,7 +51,7 @@ namespace IPTV
                 {
                     break;
                 }
-                System.Threading.Thread.Sleep(int1);
+                ctAds.WaitHandle.WaitOne(int1);
             }
         }
 
@@ -57,6 +60,12 @@ namespace IPTV
             try
             {
                 base.OnAppearing();
+                if (ctsAds.IsCancellationRequested)
+                {
+                    ctsAds = new CancellationTokenSource();
+                    thrSendAds = new Thread(new ThreadStart(showAds));
+                    thrSendAds.Start();
+                }
                 ((VLCPlayer)BindingContext).OnAppearing(_objVideo.URL);
                 ((VLCPlayer)BindingContext).EncounteredError += Play_EncounteredError;
             }
@@ -104,6 +113,7 @@ namespace IPTV
             try
             {
                 base.OnDisappearing();
+                ctsAds.Cancel();
                 ((VLCPlayer)BindingContext).Dispose();
             }
             catch (Exception ex)

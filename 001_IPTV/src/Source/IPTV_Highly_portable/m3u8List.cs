@@ -36,7 +36,14 @@ namespace IPTV
         {
             string strListPage;
 
-            strListPage = _httpClient.GetStringAsync(Environment.GetEnvironmentVariable("IPTV_LIST_URL") ?? strGitHubIPTVListURL).Result.Trim(new char[] { '\r', '\n' });
+            try
+            {
+                strListPage = _httpClient.GetStringAsync(Environment.GetEnvironmentVariable("IPTV_LIST_URL") ?? strGitHubIPTVListURL).Result.Trim(new char[] { '\r', '\n' });
+            }
+            catch (AggregateException)
+            {
+                strListPage = ""; // リストページが取れなければ既定のURLで再生
+            }
             for (int i = 0;m3u8URLDefault[i] != ""; i++)
             {
                 m3u8URLGotten[i] = getStreamURLFromListPage(strListPage, strStationID[i]);
@@ -61,8 +68,10 @@ namespace IPTV
             int i, j, k;
 
             i = strListPage.IndexOf(strStationID); // ストリーム情報を探す
+            if (i < 0) return "";
             j = strListPage.IndexOf(",\"", i) + 2; // ストリームURLの開始位置
             k = strListPage.IndexOf("\",", j);
+            if (j < 2 || k < j + 2) return ""; // ページの形が違う
             return strListPage.Substring(j, k-j-2).Replace("http:", "https:"); // httpからhttpsに変換してくれるのでそれで再生
         }
         #endregion
