@@ -34,9 +34,9 @@ namespace IPTV
 
         private void showAds()
         {
-            var int1 = 600000;
+            var intAdsInterval = 600000;
             var ctAds = ctsAds.Token;
-            ctAds.WaitHandle.WaitOne(int1);
+            ctAds.WaitHandle.WaitOne(intAdsInterval);
             while (!ctAds.IsCancellationRequested)
             {
                 try
@@ -51,7 +51,7 @@ namespace IPTV
                 {
                     break;
                 }
-                ctAds.WaitHandle.WaitOne(int1);
+                ctAds.WaitHandle.WaitOne(intAdsInterval);
             }
         }
 
