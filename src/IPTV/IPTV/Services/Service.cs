@@ -13,7 +13,6 @@ namespace IPTV.Services
 
         public async Task<List<Video>> GetGroupList()
         {
-            string dataResult;
             var httpClient = new HttpClient();
             var httpRequestMessage = new HttpRequestMessage
             {
@@ -29,8 +28,7 @@ namespace IPTV.Services
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     var jsonData = await response.Content.ReadAsStringAsync();
-                    dataResult = jsonData;
-                    Task.Run(() => { lst = JsonConvert.DeserializeObject<List<Video>>(dataResult); }).Wait();
+                    Task.Run(() => { lst = JsonConvert.DeserializeObject<List<Video>>(jsonData); }).Wait();
                     return lst;
                 }
                 else
@@ -46,7 +44,6 @@ namespace IPTV.Services
 
         public async Task<List<Video>> SubGroups(string pid)
         {
-            string dataResult;
             var httpClient = new HttpClient();
             var httpRequestMessage = new HttpRequestMessage
             {
@@ -62,8 +59,7 @@ namespace IPTV.Services
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     var jsonData = await response.Content.ReadAsStringAsync();
-                    dataResult = jsonData;
-                    Task.Run(() => { lst = JsonConvert.DeserializeObject<List<Video>>(dataResult); }).Wait();
+                    Task.Run(() => { lst = JsonConvert.DeserializeObject<List<Video>>(jsonData); }).Wait();
                     return lst;
                 }
                 else
@@ -79,7 +75,6 @@ namespace IPTV.Services
 
         public async Task<List<Video>> GetVideoList(string pid)
         {
-            string dataResult;
             var httpClient = new HttpClient();
             var httpRequestMessage = new HttpRequestMessage
             {
@@ -97,8 +92,7 @@ namespace IPTV.Services
                 {
 
                     var jsonData = await response.Content.ReadAsStringAsync();
-                    dataResult = jsonData;
-                    Task.Run(() => { lst = JsonConvert.DeserializeObject<List<Video>>(dataResult); }).Wait();
+                    Task.Run(() => { lst = JsonConvert.DeserializeObject<List<Video>>(jsonData); }).Wait();
                     return lst;
                 }
                 else
