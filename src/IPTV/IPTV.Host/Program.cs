@@ -9,7 +9,7 @@ namespace IPTV.Host
         static void Main()
         {
             ConsolePlatform.Run(new App());
-            // Play starts a thread that never ends: end the process when the platform quits
+            // Play's ad thread runs while its page is shown: end the process when the platform quits
             Environment.Exit(0);
         }
     }
