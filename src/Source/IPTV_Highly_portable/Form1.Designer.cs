@@ -43,8 +43,8 @@ namespace IPTV
             ""
         };
         public static string[] setURLArray = new string[]
-        {   "https://localhost/index.html",
-            "https://localhost/videojs.html",
+        {   SetURL.HLS,
+            SetURL.VIDEOJS,
             ""
         };
 
