@@ -145,8 +145,7 @@ namespace IPTV
         {
             if (this.webView21.CoreWebView2.Source != SetURL.STOP)
             {
-                string strTarget = "1stDisplay";
-                System.Console.WriteLine("Target = " + strTarget + ", " + "NavigationCompleted");
+                System.Console.WriteLine("Target = 1stDisplay, NavigationCompleted");
                 myView.executeInitialScripts(webView21);
             }
         }
