@@ -14,10 +14,10 @@ namespace IPTV
         private System.Windows.Forms.Label label_ChannelSelect;
         private System.Windows.Forms.ComboBox comboBox_Select;
         private Microsoft.Web.WebView2.WinForms.WebView2 webView21;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label_JSType;
         private System.Windows.Forms.ComboBox comboBox_JSType;
         private System.Windows.Forms.ComboBox comboBox_Stream;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label label_Stream;
         public static string[] m3u8URLArray1 = new string[]
         {   "https://stream01.tvrelay.example/live_playlist.m3u8?cid=BS294&r=FHD&ccode=JP&m=MAC_ADDRESS_PLACEHOLDER&t=TOKEN_PLACEHOLDER",
             "https://stream01.tvrelay.example/live_playlist.m3u8?cid=BS295&r=FHD&ccode=JP&m=MAC_ADDRESS_PLACEHOLDER&t=TOKEN_PLACEHOLDER",
@@ -91,10 +91,10 @@ namespace IPTV
             this.label_ChannelSelect = new System.Windows.Forms.Label();
             this.comboBox_Select = new System.Windows.Forms.ComboBox();
             this.webView21 = new Microsoft.Web.WebView2.WinForms.WebView2();
-            this.label1 = new System.Windows.Forms.Label();
+            this.label_JSType = new System.Windows.Forms.Label();
             this.comboBox_JSType = new System.Windows.Forms.ComboBox();
             this.comboBox_Stream = new System.Windows.Forms.ComboBox();
-            this.label2 = new System.Windows.Forms.Label();
+            this.label_Stream = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.webView21)).BeginInit();
             this.SuspendLayout();
             // 
@@ -141,14 +141,14 @@ namespace IPTV
             this.webView21.NavigationCompleted += new System.EventHandler<Microsoft.Web.WebView2.Core.CoreWebView2NavigationCompletedEventArgs>(this.webView21_NavigationCompleted);
             this.webView21.KeyDown += new System.Windows.Forms.KeyEventHandler(this.webView21_KeyDown);
             // 
-            // label1
+            // label_JSType
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(220, 37);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(67, 19);
-            this.label1.TabIndex = 15;
-            this.label1.Text = "スクリプト:";
+            this.label_JSType.AutoSize = true;
+            this.label_JSType.Location = new System.Drawing.Point(220, 37);
+            this.label_JSType.Name = "label_JSType";
+            this.label_JSType.Size = new System.Drawing.Size(67, 19);
+            this.label_JSType.TabIndex = 15;
+            this.label_JSType.Text = "スクリプト:";
             // 
             // comboBox_JSType
             // 
@@ -171,15 +171,15 @@ namespace IPTV
             this.comboBox_Stream.Visible = false;
             this.comboBox_Stream.SelectedIndexChanged += new System.EventHandler(this.comboBox_Stream_SelectedIndexChanged);
             // 
-            // label2
+            // label_Stream
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(405, 37);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(70, 19);
-            this.label2.TabIndex = 17;
-            this.label2.Text = "ストリーム:";
-            this.label2.Visible = false;
+            this.label_Stream.AutoSize = true;
+            this.label_Stream.Location = new System.Drawing.Point(405, 37);
+            this.label_Stream.Name = "label_Stream";
+            this.label_Stream.Size = new System.Drawing.Size(70, 19);
+            this.label_Stream.TabIndex = 17;
+            this.label_Stream.Text = "ストリーム:";
+            this.label_Stream.Visible = false;
             // 
             // Form1
             // 
@@ -188,10 +188,10 @@ namespace IPTV
             this.ClientSize = new System.Drawing.Size(698, 479);
             this.Controls.Add(this.webView21);
             this.Controls.Add(this.comboBox_Stream);
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label_Stream);
             this.Controls.Add(this.label_ChannelSelect);
             this.Controls.Add(this.comboBox_Select);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.label_JSType);
             this.Controls.Add(this.comboBox_JSType);
             this.Controls.Add(this.button_PlayToggle);
             this.Font = new System.Drawing.Font("Meiryo UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
