@@ -65,13 +65,13 @@ namespace IPTV.Droid.Rendereres {
                     relativeLayout.AddView(_video);
                     relativeLayout.AddView(_progressBar);
 
-                    Android.Widget.RelativeLayout.LayoutParams param1 = new Android.Widget.RelativeLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
-                    param1.AddRule(LayoutRules.CenterInParent);
-                    _video.LayoutParameters = param1;
+                    Android.Widget.RelativeLayout.LayoutParams videoLayoutParams = new Android.Widget.RelativeLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+                    videoLayoutParams.AddRule(LayoutRules.CenterInParent);
+                    _video.LayoutParameters = videoLayoutParams;
 
-                    Android.Widget.RelativeLayout.LayoutParams param2 = new Android.Widget.RelativeLayout.LayoutParams(100, 100);
-                    param2.AddRule(LayoutRules.CenterInParent);
-                    _progressBar.LayoutParameters = param2;
+                    Android.Widget.RelativeLayout.LayoutParams progressBarLayoutParams = new Android.Widget.RelativeLayout.LayoutParams(100, 100);
+                    progressBarLayoutParams.AddRule(LayoutRules.CenterInParent);
+                    _progressBar.LayoutParameters = progressBarLayoutParams;
 
                     SetNativeControl(relativeLayout);
                   
