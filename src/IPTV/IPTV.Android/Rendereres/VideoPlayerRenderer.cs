@@ -163,8 +163,7 @@ namespace IPTV.Droid.Rendereres {
 
         private Android.Net.Uri GetUri(string mediaName)
         {
-            Android.Net.Uri uri = Android.Net.Uri.Parse(mediaName);            
-            return uri;
+            return Android.Net.Uri.Parse(mediaName);
         }
 
         //Play by Video url
