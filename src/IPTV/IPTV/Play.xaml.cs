@@ -27,7 +27,7 @@ namespace IPTV
                 thrSendAds = new Thread(new ThreadStart(showAds));
                 thrSendAds.Start();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -69,7 +69,7 @@ namespace IPTV
                 ((VLCPlayer)BindingContext).OnAppearing(_objVideo.URL);
                 ((VLCPlayer)BindingContext).EncounteredError += Play_EncounteredError;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -88,7 +88,7 @@ namespace IPTV
                     NavigationPage.SetHasNavigationBar(this, height > width);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -103,7 +103,7 @@ namespace IPTV
                     lblError.IsVisible = true;
                 });
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -116,7 +116,7 @@ namespace IPTV
                 ctsAds.Cancel();
                 ((VLCPlayer)BindingContext).Dispose();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
