@@ -109,7 +109,7 @@ namespace IPTV.Droid.Rendereres {
                 _position = _video.CurrentPosition;
                 _videoPlay.Posicao = _video.CurrentPosition;
                 _videoPlay.Duracao = _video.Duration;
-                _videoPlay.Progresso = _videoPlay.Duracao <= 0 ? 0.99 : (int)_videoPlay.Posicao / (double)_videoPlay.Duracao;
+                _videoPlay.Progresso = _videoPlay.Duracao <= 0 ? 0.99 : _videoPlay.Posicao / (double)_videoPlay.Duracao;
                
             }
         }
